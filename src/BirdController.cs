@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 
 public class BirdController : MonoBehaviour {
     private static BirdController instance = null;

@@ -41,7 +41,7 @@ public class ElecBallController : MonoBehaviour {
 	}
 
 	private IEnumerator TurnOff(){
-		yield return new WaitForSeconds(turnOnSeconds);
+		yield return new WaitForSeconds(turnOffSeconds);
 		Off();
 		StartCoroutine(TurnOn());
 	}

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.IO;
-using OnlineMaps.Examples.Internal;
 using DarkTonic.MasterAudio;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using OnlineMaps.Examples.Internal;
 using DarkTonic.MasterAudio;
 using System;
 using Facebook.Unity;

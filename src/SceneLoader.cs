@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using GameCore;
 
 public class SceneLoader : MonoBehaviour
 {
@@ -79,7 +78,7 @@ public class SceneLoader : MonoBehaviour
 		foreach (BirdController.Birds bird in birds) 
 		{
 			// Every matching entry is activated, and the last match supplies the animator.
-			if (bird.character == Shop.EquippedCharacter) 
+			if (bird.character == GameCore.Shop.EquippedCharacter) 
 			{
 				bird.birdObject.SetActive (true);
 				birdAnimator = bird.birdObject.GetComponent<Animator> ();

@@ -21,7 +21,8 @@ public enum Character
 	ToastBird,
 	TVBird,
 	YellowBird,
-	phslamBird
+	phslamBird,
+	BrownBird
 }
 
 /// <summary>
