@@ -1,0 +1,55 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in is one static world: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>A fresh host, an empty PlayerPrefs file and the example's scene builders for each test.</summary>
+public abstract class GameTest : IDisposable
+{
+	static readonly string PrefsPath = Path.Combine(Path.GetTempPath(), "game-tests-playerprefs.json");
+
+	protected GameTest()
+	{
+		PlayerPrefs.Path = PrefsPath;
+		File.Delete(PrefsPath);
+		Host.Reset();
+		Scenes.Register();
+		// The game's statics live as long as the app: a new test is a new app.
+		ChangeBirdStaticClass.isChangeBird = false;
+		AdsShowStaticClass.adShowCounter = 2;
+	}
+
+	/// <summary>Builds the scene as the host does and runs its first frame.</summary>
+	protected static void Load(SceneNames scene)
+	{
+		Host.LoadScene(scene.ToString());
+		Host.Step();
+	}
+
+	/// <summary>The app quits and starts again: only the PlayerPrefs file is left.</summary>
+	protected static void Restart(SceneNames scene)
+	{
+		Host.Reset();
+		ChangeBirdStaticClass.isChangeBird = false;
+		Load(scene);
+	}
+
+	protected static T Find<T>(string name) => Host.Find(name).GetComponent<T>();
+
+	protected static bool Active(string name) => Host.Find(name).activeInHierarchy;
+
+	protected static void Click(string name, string method, string arg = null)
+	{
+		Host.Click(name, method, arg);
+		Host.Step();
+	}
+
+	public void Dispose()
+	{
+		Host.Reset();
+		File.Delete(PrefsPath);
+	}
+}
