@@ -47,7 +47,7 @@ public abstract class GameTest : IDisposable
 		Host.Step();
 	}
 
-	public void Dispose()
+	public virtual void Dispose()
 	{
 		Host.Reset();
 		File.Delete(PrefsPath);

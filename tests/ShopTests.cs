@@ -1,4 +1,5 @@
 using CompleteProject;
+using DarkTonic.MasterAudio;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -22,5 +23,19 @@ public class ShopTests : GameTest
 		Assert.False(GameCore.Shop.IsCharacterBought(Character.YellowBird));
 		Assert.True(Active("BuyCashButton"));
 		Assert.False(Active("ShopPlayButton"));
+	}
+
+	[Fact]
+	public void SharingUnlocksTheBrownBird()
+	{
+		OpenShop();
+		Click("BrownBirdItem", "BirdItem.ClickedItem");
+		Assert.True(Active("ShareButton"));
+
+		Click("BirdSelect", "BirdSelectController.BuyBirdShare");
+		Assert.True(GameCore.Shop.IsCharacterBought(Character.BrownBird));
+		Assert.True(Active("ShopPlayButton"));
+		Assert.False(Active("ShareButton"));
+		Assert.Equal(new[] { "buy" }, MasterAudio.Played);
 	}
 }

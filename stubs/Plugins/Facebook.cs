@@ -65,10 +65,17 @@ namespace Facebook.Unity
 			};
 		}
 
+		/// <summary>The SDK calls back from its own message handler: an exception there is logged, as Unity does.</summary>
+		static void Call(Action callback)
+		{
+			try { callback(); }
+			catch (Exception e) { Debug.LogException(e); }
+		}
+
 		public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity = null)
 		{
 			IsInitialized = true;
-			onInitComplete?.Invoke();
+			Call(() => onInitComplete?.Invoke());
 		}
 
 		public static void ActivateApp() { }
@@ -80,7 +87,8 @@ namespace Facebook.Unity
 		{
 			IsLoggedIn = true;
 			AccessToken.CurrentAccessToken = new AccessToken { TokenString = "token-" + UserId, UserId = UserId };
-			callback?.Invoke(new Result { AccessToken = AccessToken.CurrentAccessToken, RawResult = JsonSerializer.Serialize(new { access_token = AccessToken.CurrentAccessToken.TokenString, user_id = UserId }) });
+			var result = new Result { AccessToken = AccessToken.CurrentAccessToken, RawResult = JsonSerializer.Serialize(new { access_token = AccessToken.CurrentAccessToken.TokenString, user_id = UserId }) };
+			Call(() => callback?.Invoke(result));
 		}
 
 		public static void LogOut()
@@ -93,12 +101,12 @@ namespace Facebook.Unity
 		{
 			if (!IsLoggedIn)
 			{
-				callback?.Invoke(new Result { Error = "not logged in" });
+				Call(() => callback?.Invoke(new Result { Error = "not logged in" }));
 				return;
 			}
 			SharedDescriptions.Add(linkDescription);
 			string postId = UserId + "_" + SharedDescriptions.Count;
-			callback?.Invoke(new Result { PostId = postId, RawResult = JsonSerializer.Serialize(new { id = postId }) });
+			Call(() => callback?.Invoke(new Result { PostId = postId, RawResult = JsonSerializer.Serialize(new { id = postId }) }));
 		}
 
 		/// <summary>Graph queries: the user, posting and reading scores, a blank 128×128 picture.</summary>
@@ -126,7 +134,7 @@ namespace Facebook.Unity
 			}
 			else
 				result.Error = "unknown query " + query;
-			callback?.Invoke(result);
+			Call(() => callback?.Invoke(result));
 		}
 	}
 }
