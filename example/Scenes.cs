@@ -375,7 +375,7 @@ public static class Scenes
 		fromTo.speed = 1;
 
 		var trap = Obj("ElecTrap", prefabs[5], y: 2.5f);
-		trap.AddComponent<LightningController>();
+		trap.AddComponent<LightningController>().enabled = false;
 		trap.AddComponent<LineRenderer>();
 		trap.AddComponent<LineRendererFixer>();
 		var elec = trap.AddComponent<ElecBallController>();
