@@ -8,8 +8,7 @@ public class GameOverButtonsTests : GameTest
 {
 	static void PlayAndDie()
 	{
-		var bird = Host.Find("Bird").transform;
-		bird.position = new Vector3(0, -3000, 0);
+		FallToDeath();
 		Host.Run(3);
 	}
 

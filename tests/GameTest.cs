@@ -41,6 +41,13 @@ public abstract class GameTest : IDisposable
 
 	protected static bool Active(string name) => Host.Find(name).activeInHierarchy;
 
+	/// <summary>Drops the bird far below the camera: it dies in the next frame.</summary>
+	protected static void FallToDeath()
+	{
+		Host.Find("Bird").transform.position = new Vector3(0, -3000, 0);
+		Host.Step();
+	}
+
 	protected static void Click(string name, string method, string arg = null)
 	{
 		Host.Click(name, method, arg);

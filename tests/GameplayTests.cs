@@ -23,12 +23,6 @@ public class GameplayTests : GameTest
 		}
 	}
 
-	static void Die()
-	{
-		Bird.position = new Vector3(0, Camera.position.y - 2000, 0);
-		Host.Step();
-	}
-
 	[Fact]
 	public void TappingClimbsWhileTheCameraScoreAndObstaclesFollow()
 	{
@@ -71,7 +65,7 @@ public class GameplayTests : GameTest
 		Assert.Equal(score, GameCore.Player.Score);
 		Assert.Equal(cameraHeight, Camera.position.y);
 
-		Die();
+		FallToDeath();
 		Host.Run(3);
 		Assert.Equal(50, GameCore.Player.BestScore);
 		Assert.Equal("50", Find<Text>("GameOverBest").text);
@@ -164,7 +158,7 @@ public class GameplayTests : GameTest
 		Assert.True(Active("GameOverPanel"));
 		Assert.Equal(1, Count("birddead"));
 
-		Die();
+		FallToDeath();
 		Host.Run(1);
 		Assert.Equal(1, Count("birddead"));
 	}
@@ -176,7 +170,7 @@ public class GameplayTests : GameTest
 		Load(SceneNames.Gameplay);
 		Climb(6);
 		GameCore.Player.Score = 7;
-		Die();
+		FallToDeath();
 		Assert.Equal("07", Find<Text>("GameOverScore").text);
 		Assert.Equal("07", Find<Text>("GameOverBest").text);
 		Assert.Equal(7, PlayerPrefs.GetInt("BestScore"));

@@ -42,7 +42,6 @@ namespace Facebook.Unity
 	{
 		public static AccessToken CurrentAccessToken { get; internal set; }
 		public string TokenString { get; internal set; }
-		public string UserId { get; internal set; }
 	}
 
 	public static class FB
@@ -86,7 +85,7 @@ namespace Facebook.Unity
 		static void LogIn(FacebookDelegate<ILoginResult> callback)
 		{
 			IsLoggedIn = true;
-			AccessToken.CurrentAccessToken = new AccessToken { TokenString = "token-" + UserId, UserId = UserId };
+			AccessToken.CurrentAccessToken = new AccessToken { TokenString = "token-" + UserId };
 			var result = new Result { AccessToken = AccessToken.CurrentAccessToken, RawResult = JsonSerializer.Serialize(new { access_token = AccessToken.CurrentAccessToken.TokenString, user_id = UserId }) };
 			Call(() => callback?.Invoke(result));
 		}

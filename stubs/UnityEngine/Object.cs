@@ -58,9 +58,6 @@ namespace UnityEngine
 		public bool activeSelf { get; internal set; } = true;
 		public string tag = "Untagged";
 		public Transform transform { get; }
-		public GameObject gameObject => this;
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name)
 		{
@@ -170,8 +167,6 @@ namespace UnityEngine
 		}
 
 		public Transform root => parentField == null ? this : parentField.root;
-		public int childCount => children.Count;
-		public Transform GetChild(int index) => children[index];
 
 		public Vector3 position
 		{

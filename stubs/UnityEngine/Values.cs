@@ -27,7 +27,6 @@ namespace UnityEngine
 		public Vector3(float x, float y, float z = 0) { this.x = x; this.y = y; this.z = z; }
 		public static Vector3 zero => new Vector3(0, 0, 0);
 		public static Vector3 one => new Vector3(1, 1, 1);
-		public static Vector3 up => new Vector3(0, 1, 0);
 		public static Vector3 right => new Vector3(1, 0, 0);
 		public static Vector3 forward => new Vector3(0, 0, 1);
 		public static Vector3 back => new Vector3(0, 0, -1);
@@ -55,7 +54,6 @@ namespace UnityEngine
 		public static Color white => new Color(1, 1, 1);
 		public static Color black => new Color(0, 0, 0);
 		public static Color red => new Color(1, 0, 0);
-		public static Color gray => new Color(0.5f, 0.5f, 0.5f);
 		public static bool operator ==(Color x, Color y) => x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a;
 		public static bool operator !=(Color x, Color y) => !(x == y);
 		public override bool Equals(object o) => o is Color c && this == c;
@@ -95,7 +93,6 @@ namespace UnityEngine
 		public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
 		[Obsolete("Use Random.Range instead")]
 		public static int RandomRange(int min, int max) => Range(min, max);
-		public static float value => (float)random.NextDouble();
 	}
 
 	public static class Time
