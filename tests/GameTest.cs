@@ -15,9 +15,14 @@ public abstract class GameTest : IDisposable
 	{
 		PlayerPrefs.Path = PrefsPath;
 		File.Delete(PrefsPath);
-		Host.Reset();
+		StartApp();
 		Scenes.Register();
-		// The game's statics live as long as the app: a new test is a new app.
+	}
+
+	/// <summary>A new app: nothing left but the PlayerPrefs file, the game's statics at their start values.</summary>
+	static void StartApp()
+	{
+		Host.Reset();
 		ChangeBirdStaticClass.isChangeBird = false;
 		AdsShowStaticClass.adShowCounter = 2;
 	}
@@ -32,8 +37,7 @@ public abstract class GameTest : IDisposable
 	/// <summary>The app quits and starts again: only the PlayerPrefs file is left.</summary>
 	protected static void Restart(SceneNames scene)
 	{
-		Host.Reset();
-		ChangeBirdStaticClass.isChangeBird = false;
+		StartApp();
 		Load(scene);
 	}
 
