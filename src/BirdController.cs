@@ -79,11 +79,10 @@ public class BirdController : MonoBehaviour {
         if (GameplayController.IsGameOver) { return; }
 
         // Detect falling off the screen
-        if(transform.position.y < Camera.main.transform.position.y - (Screen.height / 2))
+        if(transform.position.y < Camera.main.transform.position.y - Camera.main.orthographicSize)
         {
-            // The limit is camera y minus half the screen height in pixels, using integer
-            // division. For example, with the camera at 10 and a height of 1920, the limit is
-            // -950.
+            // The limit is the bottom edge of the camera's view: camera y minus half the view's
+            // height in world units.
             IsDead = true;
         }
     }

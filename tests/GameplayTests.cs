@@ -52,7 +52,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void TheCameraAndTheScoreOnlyRiseAndTheBestIsSavedOnlyIfHigher()
+	public void TheCameraAndTheScoreOnlyRiseTheBirdDiesOutOfViewAndTheBestIsSavedOnlyIfHigher()
 	{
 		PlayerPrefs.SetInt("BestScore", 50);
 		Load(SceneNames.Gameplay);
@@ -60,12 +60,12 @@ public class GameplayTests : GameTest
 		Host.Run(1);
 		int score = GameCore.Player.Score;
 		float cameraHeight = Camera.position.y;
+		// The bird falls out of the camera's view (5 units below it) and dies there.
 		Host.Run(2);
-		Assert.True(Bird.position.y < cameraHeight - 5);
+		Assert.True(GameplayController.IsGameOver);
 		Assert.Equal(score, GameCore.Player.Score);
 		Assert.Equal(cameraHeight, Camera.position.y);
 
-		FallToDeath();
 		Host.Run(3);
 		Assert.Equal(50, GameCore.Player.BestScore);
 		Assert.Equal("50", Find<Text>("GameOverBest").text);
