@@ -86,7 +86,7 @@ public class GameCore : MonoBehaviour
 	public void OnDisable()
 	{
 		// Destroys the component only, not its GameObject.
-		Destroy (Instance);
+		Destroy (this);
 	}
 
 	/// <summary>

@@ -29,6 +29,21 @@ public class ProgressTests : GameTest
 	}
 
 	[Fact]
+	public void ASecondGameCoreLeavesTheFirstInPlace()
+	{
+		Load(SceneNames.Main);
+		var core = GameCore.Instance;
+		GameCore.IsTutorial = false;
+
+		new GameObject("GameCore").AddComponent<GameCore>();
+		Host.Step();
+		Assert.Same(core, GameCore.Instance);
+		Assert.False(GameCore.IsTutorial);
+		GameCore.Player.Coin = 9;
+		Assert.Equal("9", Find<Text>("CoinText").text);
+	}
+
+	[Fact]
 	public void EquippingAnUnownedBirdKeepsTheSavedChoice()
 	{
 		Load(SceneNames.Main);
