@@ -213,7 +213,7 @@ public class LeaderboardController : MonoBehaviour {
 	}
 
 	private void GetScoreCallback(IResult result) {
-        if (!String.IsNullOrEmpty (result.RawResult)) {
+        if (String.IsNullOrEmpty (result.Error) && !String.IsNullOrEmpty (result.RawResult)) {
 			IDictionary dict = Facebook.MiniJSON.Json.Deserialize(result.RawResult.ToString()) as IDictionary;
 			FBScoreList = (List<object>)dict["data"];
 			ClearLeaderboards();

@@ -96,5 +96,12 @@ public class LeaderboardTests : GameTest
 		Assert.Empty(Rows());
 		Assert.False(Active("LeaderboardLoading"));
 		Assert.Contains(Host.Log, line => line.StartsWith("Error uploading: "));
+
+		// The friends' scores fail with an error body: nothing is listed and the loading ends.
+		FB.NextError = "Error validating access token";
+		Board.GetScore();
+		Host.Run(0.5f);
+		Assert.Empty(Rows());
+		Assert.False(Active("LeaderboardLoading"));
 	}
 }

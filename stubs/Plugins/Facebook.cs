@@ -1,7 +1,8 @@
 // Stand-in for the Facebook SDK (a sign-in and sharing service that can't be had here). It has one
 // user, signs in at once, answers the Graph queries the game sends (the user's names, the scores
 // it was sent, a blank picture) and answers a feed share with a post id. MiniJSON's Deserialize
-// goes through System.Text.Json. Written from the game's calls.
+// goes through System.Text.Json. A failed Graph query answers with an error body, as the Graph API
+// does; a test can make the next one fail. Written from the game's calls.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -52,12 +53,15 @@ namespace Facebook.Unity
 		public static readonly List<string> SharedDescriptions = new List<string>();
 		public static bool IsInitialized { get; private set; }
 		public static bool IsLoggedIn { get; private set; }
+		/// <summary>Set by a test: the next Graph query fails with this error.</summary>
+		public static string NextError;
 
 		static FB()
 		{
 			Host.OnReset += () =>
 			{
 				IsInitialized = IsLoggedIn = false;
+				NextError = null;
 				AccessToken.CurrentAccessToken = null;
 				scores.Clear();
 				SharedDescriptions.Clear();
@@ -112,8 +116,8 @@ namespace Facebook.Unity
 		public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback, IDictionary<string, string> formData = null)
 		{
 			var result = new Result();
-			if (!IsLoggedIn)
-				result.Error = "not logged in";
+			if (NextError != null || !IsLoggedIn)
+				result.Error = NextError ?? "not logged in";
 			else if (query.Contains("me?fields="))
 				result.RawResult = JsonSerializer.Serialize(new { id = UserId, first_name = FirstName, last_name = LastName });
 			else if (query.StartsWith("me/scores") && method == HttpMethod.POST)
@@ -133,6 +137,9 @@ namespace Facebook.Unity
 			}
 			else
 				result.Error = "unknown query " + query;
+			NextError = null;
+			if (result.Error != null)
+				result.RawResult = JsonSerializer.Serialize(new { error = new { message = result.Error } });
 			Call(() => callback?.Invoke(result));
 		}
 	}
