@@ -114,8 +114,8 @@ public class BirdItem : MonoBehaviour
 	{ 
 		BirdSelectController.Instance.HideAllSelectors ();
 		
-		// Equips the bird even if it is not bought. The buttons below decide whether it can be
-		// played or must be bought first.
+		// Equips the bird if it is bought, else clears the choice (RedBird). The buttons below
+		// decide whether it can be played or must be bought first.
 		EquipBird ();
 
 		if (GameCore.Shop.IsCharacterBought (character) == true)

@@ -109,14 +109,14 @@ public class Shop : IShop
 				}
 			}
 				
-			// An unowned bird is not equipped, but the earlier clearing is not saved either, so
-			// the prior choice stays on disk.
+			// An unowned bird is not equipped; the clearing is saved all the same, so memory and
+			// disk both fall back to RedBird.
 			if(jsonCharacterTypeData.HasField(value.ToString()))
 			{
 				jsonCharacterTypeData.SetField (value.ToString(), true);
-				PlayerPrefs.SetString("CharacterEquipped", jsonCharacterTypeData.ToString());
-				PlayerPrefs.Save();
 			}
+			PlayerPrefs.SetString("CharacterEquipped", jsonCharacterTypeData.ToString());
+			PlayerPrefs.Save();
 		}
 	}
 		

@@ -44,7 +44,7 @@ public class ProgressTests : GameTest
 	}
 
 	[Fact]
-	public void EquippingAnUnownedBirdKeepsTheSavedChoice()
+	public void EquippingAnUnownedBirdFallsBackToRedBirdInMemoryAndOnDisk()
 	{
 		Load(SceneNames.Main);
 		GameCore.Shop.AddBoughtCharacter(Character.PinkBird, false);
@@ -54,6 +54,6 @@ public class ProgressTests : GameTest
 		Assert.Equal(Character.RedBird, GameCore.Shop.EquippedCharacter);
 
 		Restart(SceneNames.Main);
-		Assert.Equal(Character.PinkBird, GameCore.Shop.EquippedCharacter);
+		Assert.Equal(Character.RedBird, GameCore.Shop.EquippedCharacter);
 	}
 }
