@@ -219,6 +219,7 @@ public class LeaderboardController : MonoBehaviour {
 			ClearLeaderboards();
 			for (int i = 0; i < FBScoreList.Count; i++){
 				object obj = FBScoreList[i];
+				int rank = i + 1;
 				var entry = (Dictionary<string, object>)obj;
 				var user = (Dictionary<string, object>)entry["user"];
 
@@ -276,7 +277,7 @@ public class LeaderboardController : MonoBehaviour {
 							Debug.Log(pictureResult.Error);
 							if (myFacebookID == user["id"].ToString()){
 								myHighestScore = int.Parse(entry["score"].ToString());
-								profileController.UpdateComponents(i, String.Format("{0} {1}", firstName, lastName), myHighestScore);
+								profileController.UpdateComponents(rank, String.Format("{0} {1}", firstName, lastName), myHighestScore);
 							}
 						}
 		            });
