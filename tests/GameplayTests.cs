@@ -62,6 +62,7 @@ public class GameplayTests : GameTest
 		float cameraHeight = Camera.position.y;
 		// The bird falls out of the camera's view (5 units below it) and dies there.
 		Host.Run(2);
+		Assert.True(Bird.position.y < cameraHeight - 5);
 		Assert.True(GameplayController.IsGameOver);
 		Assert.Equal(score, GameCore.Player.Score);
 		Assert.Equal(cameraHeight, Camera.position.y);
