@@ -6,6 +6,6 @@ public interface IShop
 	Character EquippedCharacter { get; set; }
 	bool IsRemovedAds { get; set; }
 	bool IsUnlockedAllCharacters { get; set; }
-	bool IsCharacterBought(Character hostType);
+	bool IsCharacterBought(Character characterType);
 	void AddBoughtCharacter(Character characterType, bool isEquipped);
 }

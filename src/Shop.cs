@@ -83,8 +83,8 @@ public class Shop : IShop
 			// Returns the first key marked true; with none marked, RedBird.
 			for (int i = 0; i < jsonCharacterTypeData.list.Count; i++)
 			{
-				string key =  (string)jsonCharacterTypeData.keys [i];
-				JSONObject j = (JSONObject)jsonCharacterTypeData.list [i];
+				string key = jsonCharacterTypeData.keys [i];
+				JSONObject j = jsonCharacterTypeData.list [i];
 					
 				if (j.b)
 				{
@@ -100,8 +100,8 @@ public class Shop : IShop
 			// Clears every equipped flag first so at most one stays true.
 			for (int i = 0; i < jsonCharacterTypeData.list.Count; i++)
 			{
-				string key =  (string)jsonCharacterTypeData.keys [i];
-				JSONObject j = (JSONObject)jsonCharacterTypeData.list [i];
+				string key = jsonCharacterTypeData.keys [i];
+				JSONObject j = jsonCharacterTypeData.list [i];
 					
 				if (j.b)
 				{
@@ -120,9 +120,9 @@ public class Shop : IShop
 		}
 	}
 		
-	public bool IsCharacterBought(Character hostType)
+	public bool IsCharacterBought(Character characterType)
 	{
-		return jsonCharacterTypeData.HasField(hostType.ToString ());
+		return jsonCharacterTypeData.HasField(characterType.ToString ());
 	}
 		
 	public void AddBoughtCharacter(Character characterType, bool isEquipped)
@@ -130,7 +130,6 @@ public class Shop : IShop
 		// Buying an owned bird overwrites its equipped flag with isEquipped.
 		if (jsonCharacterTypeData.HasField (characterType.ToString ()))
 		{
-			JSONObject temp = (JSONObject)jsonCharacterTypeData[characterType.ToString ()];
 			jsonCharacterTypeData.SetField(characterType.ToString(), isEquipped);
 		}
 		else

@@ -1,5 +1,5 @@
 // Replacement for the JSONObject plug-in, the members Shop calls: parse, keys and list, bool
-// values, HasField, AddField, SetField, the indexer and ToString. Parses and writes through
+// values, HasField, AddField, SetField and ToString. Parses and writes through
 // System.Text.Json. Written from its callers.
 using System.Collections.Generic;
 using System.Linq;
@@ -35,8 +35,6 @@ public class JSONObject
 	JSONObject(bool value) : this(JsonValue.Create(value)) { }
 
 	public bool HasField(string name) => keys.Contains(name);
-
-	public JSONObject this[string name] => HasField(name) ? list[keys.IndexOf(name)] : null;
 
 	public void AddField(string name, bool value)
 	{
