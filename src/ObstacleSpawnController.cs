@@ -46,7 +46,7 @@ public class ObstacleSpawnController : MonoBehaviour {
 			previousObstacle = diceRandomPattern;
 		}
 
-		Transform obstacle = (Transform) Instantiate(obstaclePrefabCollection[diceRandomPattern]);
+		Transform obstacle = Instantiate(obstaclePrefabCollection[diceRandomPattern]);
 		// Reset the z, so ti will be visible
 		obstacle.position = new Vector3(0, bird.position.y + dist, 0);
 		obstacle.SetParent(this.transform, false);
