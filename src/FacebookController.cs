@@ -61,15 +61,15 @@ public class FacebookController : MonoBehaviour
 	}
 		
 	/// <summary>
-	/// The callback runs right away if the SDK is ready, else after InitCallback2 succeeds; on
-	/// failure it never runs.
+	/// The callback runs right away if the SDK is ready, else after InitCallbackForLeaderboard
+	/// succeeds; on failure it never runs.
 	/// </summary>
 	public void InitializeFBForLeaderboard(System.Action callbackLeaderboardInit = null)
 	{
 		this.callbackLeaderboardInit = callbackLeaderboardInit;
 		if (!FB.IsInitialized)
 		{
-			FB.Init(InitCallback2, OnHideUnity);
+			FB.Init(InitCallbackForLeaderboard, OnHideUnity);
 		}
 		else
 		{
@@ -81,7 +81,7 @@ public class FacebookController : MonoBehaviour
 		}
 	}
 
-	void InitCallback2()
+	void InitCallbackForLeaderboard()
 	{
 		if (FB.IsInitialized)
 		{
@@ -105,7 +105,7 @@ public class FacebookController : MonoBehaviour
 		//This function is for leaderboard
 		this.callbackLeaderboard = callbackLeaderboard;
 		var perms = new List<string>(){"publish_actions"};
-		FB.LogInWithPublishPermissions(perms, HandleShareResult);
+		FB.LogInWithPublishPermissions(perms, HandleLoginResult);
 	}
 
 	void Start()
@@ -131,7 +131,7 @@ public class FacebookController : MonoBehaviour
 		}
 	}
 
-	protected void HandleShareResult(IResult result)
+	protected void HandleLoginResult(IResult result)
 	{
 		if (result == null)
 		{
@@ -186,13 +186,10 @@ public class FacebookController : MonoBehaviour
 		else 
 		{
 			if (FB.IsLoggedIn) {
-				string extraLink = string.Empty;
 				// The Play Store link is used on every platform.
-				extraLink = playstoreLink;
-
 				FB.FeedShare(
 					string.Empty,
-					new Uri (extraLink),
+					new Uri (playstoreLink),
 					linkName,
 					linkCaption,
 					linkDescription,

@@ -184,7 +184,7 @@ public class LeaderboardController : MonoBehaviour {
 		}
     }
 
-    protected void HandleShareResult (IResult result) {
+    protected void HandleLoginResult (IResult result) {
         if (result == null) {
             return;
         }
@@ -209,7 +209,7 @@ public class LeaderboardController : MonoBehaviour {
 		permissions.Add("public_profile");
 	    permissions.Add("email");
 	    permissions.Add("user_friends");
-		FB.LogInWithReadPermissions(permissions, HandleShareResult);
+		FB.LogInWithReadPermissions(permissions, HandleLoginResult);
 	}
 
 	private void GetScoreCallback(IResult result) {
