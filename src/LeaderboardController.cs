@@ -214,13 +214,12 @@ public class LeaderboardController : MonoBehaviour {
 
 	private void GetScoreCallback(IResult result) {
         if (String.IsNullOrEmpty (result.Error) && !String.IsNullOrEmpty (result.RawResult)) {
-			IDictionary dict = Facebook.MiniJSON.Json.Deserialize(result.RawResult.ToString()) as IDictionary;
+			IDictionary dict = Facebook.MiniJSON.Json.Deserialize(result.RawResult) as IDictionary;
 			FBScoreList = (List<object>)dict["data"];
 			ClearLeaderboards();
 			for (int i = 0; i < FBScoreList.Count; i++){
-				object obj = FBScoreList[i];
 				int rank = i + 1;
-				var entry = (Dictionary<string, object>)obj;
+				var entry = (Dictionary<string, object>)FBScoreList[i];
 				var user = (Dictionary<string, object>)entry["user"];
 
 				LeaderboardItem leaderboardItem = null;
@@ -363,10 +362,8 @@ public class LeaderboardController : MonoBehaviour {
 			// use items highscoresList entries to create our UI
 			// Instantiate the object and give it a parent so it is displayed
 
-			LeaderboardItem leaderboardItem = null;
-
 			GameObject entryContainer = NGUITools.AddChild(grid.gameObject, leaderboardItemPrefab);
-			leaderboardItem = entryContainer.GetComponent<LeaderboardItem>();
+			LeaderboardItem leaderboardItem = entryContainer.GetComponent<LeaderboardItem>();
 			leaderboardItem.UpdateComponents(i + 1, highscoresList[i].username.Replace("+", " "), highscoresList[i].score);
 			if (score >= 9999){
 				leaderboardItem.SetCheater();
@@ -388,7 +385,7 @@ public class LeaderboardController : MonoBehaviour {
 	}
 
 	public void GetPictureSprite(int index, LeaderboardItem leaderboardItem, bool isPlayer = false){
-		FB.API("/" + highscoresList[index].facebookID.ToString() + "/picture?type=square&height=128&width=128", 
+		FB.API("/" + highscoresList[index].facebookID + "/picture?type=square&height=128&width=128", 
             Facebook.Unity.HttpMethod.GET, 
             delegate(IGraphResult pictureResult) {
 				if (pictureResult.Texture != null) {
